@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PauseController_Script : MonoBehaviour
+{
+	public static bool paused;
+}
