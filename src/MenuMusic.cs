@@ -144,15 +144,14 @@ public class MenuMusic : MonoBehaviour
 		{
 			is_Music_On = false;
 			startUpSoundController.SendMessage("soundVolumeDec");
-			// The icon set here is the opposite of the new state, unlike the touch path.
-			menuSound.texture = Sound_tex_on[0];
+			menuSound.texture = Sound_tex_off[0];
 			audio.PlayOneShot(click);
 			global::UnityEngine.PlayerPrefs.SetInt("music", 0);
 		}
 		else if (IsMobile() == default(bool) && MenuMusic.is_Music_On == default(bool))
 		{
 			is_Music_On = true;
-			menuSound.texture = Sound_tex_off[0];
+			menuSound.texture = Sound_tex_on[0];
 			global::UnityEngine.PlayerPrefs.SetInt("music", 1);
 			startUpSoundController.SendMessage("soundVolumeInc");
 		}

@@ -136,15 +136,14 @@ public class MenuSound : MonoBehaviour
 		if (IsMobile() == default(bool) && MenuSound.is_Sound_On == flag)
 		{
 			is_Sound_On = false;
-			// The icon set here shows the state before the flip, not the new one.
-			menuSound.texture = Sound_tex_on[0];
+			menuSound.texture = Sound_tex_off[0];
 			audio.PlayOneShot(click);
 			global::UnityEngine.PlayerPrefs.SetInt("sound", 0);
 		}
 		else if (IsMobile() == default(bool) && MenuSound.is_Sound_On == default(bool))
 		{
 			is_Sound_On = true;
-			menuSound.texture = Sound_tex_off[0];
+			menuSound.texture = Sound_tex_on[0];
 			global::UnityEngine.PlayerPrefs.SetInt("sound", 1);
 		}
 	}
