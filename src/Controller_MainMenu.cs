@@ -107,7 +107,7 @@ public class Controller_MainMenu : MonoBehaviour
         }
         // Speed is a path fraction per second. At 0.015, one lap of pathPosition from 0 to 1 takes
         // about 67 seconds.
-        speed = (float)0.007;
+        speed = (float)0.015;
         progress = (float)0.4;
         isPush = false;
         isEasy = false;
