@@ -206,11 +206,12 @@ namespace UnityEngine
 	/// <summary>Immediate-mode GUI: each drawn element prints one line in screen pixels, y down.</summary>
 	public static class GUI
 	{
-		private static GUISkin currentSkin = new GUISkin();
+		private static readonly GUISkin defaultSkin = new GUISkin();
+		private static GUISkin currentSkin = defaultSkin;
 		public static Matrix4x4 matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1, 1, 1));
 
 		/// <summary>Setting null brings back the default skin.</summary>
-		public static GUISkin skin { get { return currentSkin; } set { currentSkin = value ?? new GUISkin(); } }
+		public static GUISkin skin { get { return currentSkin; } set { currentSkin = value ?? defaultSkin; } }
 
 		public static void Box(Rect position, string text) { Draw("Box", position, text, null); }
 		public static void Box(Rect position, string text, GUIStyle style) { Draw("Box", position, text, style); }
