@@ -37,7 +37,7 @@ public class GallaryCar : MonoBehaviour
 			cur_car = 0;
 
 				PlayerPrefs.SetInt ("scene", cur_car);
-				PlayerPrefs.SetInt ("coins", 20000);
+				PlayerPrefs.SetInt ("coins", PlayerPrefs.GetInt ("coins", 20000));
 				PlayerPrefs.SetInt ("car_0", 1);
 
 			// The saved key "car_" plus the index holds 1 once that car is owned; car_0 is written

@@ -32,6 +32,8 @@ public class ShowroomTests : Host
 		Assert.Equal((false, true, "GamePlayScene"), (Horse_Run.isLevel1, Horse_Run.isLevel2, Application.loadedLevelName));
 		Press(CAR_GALLARY.CAR_Back);
 		Assert.Equal("MainMenu_3D_Scene", Application.loadedLevelName);
+		Send("Start", buttons.Values.ToArray());
+		Assert.Equal(10000, PlayerPrefs.GetInt("coins"));
 	}
 
 	[Theory]
