@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -64,9 +63,9 @@ public class Congrulation_Script : MonoBehaviour
             GUI.Box(new Rect(0f, 0f, originalWidth, originalHeight), string.Empty);
             // For example, 3 minutes and 7 seconds shows as 3:07.
             string text = string.Format("{0:0}:{1:00}", Horse_Run.minutes, Horse_Run.seconds);
-            GUI.Label(new Rect(scale.x + 325, scale.y + 280, 500f, 90f), RuntimeServices.op_Addition(string.Empty, text));
-            GUI.Label(new Rect(scale.x + 325, scale.y + 430, 500f, 90f), RuntimeServices.op_Addition(string.Empty, Horse_Run.isFalutValue));
-            GUI.Label(new Rect(scale.x + 325, scale.y + 580, 500f, 90f), RuntimeServices.op_Addition(string.Empty, Horse_Run.currentCash));
+            GUI.Label(new Rect(scale.x + 325, scale.y + 280, 500f, 90f), string.Empty + text);
+            GUI.Label(new Rect(scale.x + 325, scale.y + 430, 500f, 90f), string.Empty + Horse_Run.isFalutValue);
+            GUI.Label(new Rect(scale.x + 325, scale.y + 580, 500f, 90f), string.Empty + Horse_Run.currentCash);
             if (GUI.Button(new Rect(515f, 200f, 217f, 55f), string.Empty, GUI.skin.GetStyle("Replay")))
             {
                 replay = true;

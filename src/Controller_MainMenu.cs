@@ -1,8 +1,5 @@
 using System;
-using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Moves the character along the active level's path. The push and easy buttons step the speed up
@@ -91,19 +88,11 @@ public class Controller_MainMenu : MonoBehaviour
 
     public virtual void Start()
     {
-        IEnumerator enumerator = character.transform.GetEnumerator();
-        while (enumerator.MoveNext())
+        foreach (Transform transform in character.transform)
         {
-            object obj = enumerator.Current;
-            if (!(obj is Transform))
-            {
-                obj = RuntimeServices.Coerce(obj, typeof(Transform));
-            }
-            Transform transform = (Transform)obj;
             // Layer 2 is Unity's Ignore Raycast layer, so the downward floor ray does not hit the
             // character's direct children.
             transform.gameObject.layer = 2;
-            UnityRuntimeServices.Update(enumerator, transform);
         }
         // Speed is a path fraction per second. At 0.015, one lap of pathPosition from 0 to 1 takes
         // about 67 seconds.
@@ -170,7 +159,7 @@ public class Controller_MainMenu : MonoBehaviour
                 {
                     speed += 0.0015f;
                     isPush = true;
-                    print(RuntimeServices.op_Addition("speed", speed));
+                    print("speed" + speed);
                 }
             }
             else
@@ -189,7 +178,7 @@ public class Controller_MainMenu : MonoBehaviour
                 {
                     speed -= 0.0015f;
                     isEasy = true;
-                    print(RuntimeServices.op_Addition("speed", speed));
+                    print("speed" + speed);
                 }
             }
             else
@@ -221,7 +210,7 @@ public class Controller_MainMenu : MonoBehaviour
 
     public virtual void DetectKeys()
     {
-        print(RuntimeServices.op_Addition("speed", speed));
+        print("speed" + speed);
         characterDirection = "forward";
         // pathPosition grows without bound. FindFloorAndRotation wraps it with % 1 so the
         // character loops the track.
