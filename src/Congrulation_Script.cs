@@ -31,7 +31,7 @@ public class Congrulation_Script : MonoBehaviour
     {
         isTrueGUI = false;
         PauseGameplayMusic = false;
-        startUpSoundController = (StartUpSoundController_Script)UnityEngine.Object.FindObjectOfType(typeof(StartUpSoundController_Script));
+        startUpSoundController = (StartUpSoundController_Script)FindObjectOfType(typeof(StartUpSoundController_Script));
     }
 
     public virtual void Update()
@@ -40,7 +40,6 @@ public class Congrulation_Script : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        bool flag = true;
         scale.x = Screen.width / originalWidth;
         scale.y = Screen.height / originalHeight;
         scale.z = 1;
@@ -51,7 +50,7 @@ public class Congrulation_Script : MonoBehaviour
         // Only IsCongrulations opens this screen; this script only ever sets it false.
         if (Horse_Run.IsCongrulations)
         {
-            if (hzFlag == flag)
+            if (hzFlag)
             {
                 // Written only on the first frame the results show for this instance.
                 PlayerPrefs.SetString("U", "T");

@@ -96,8 +96,8 @@ public class Controller_MainMenu : MonoBehaviour
         }
         // Speed is a path fraction per second. At 0.015, one lap of pathPosition from 0 to 1 takes
         // about 67 seconds.
-        speed = (float)0.015;
-        progress = (float)0.4;
+        speed = 0.015f;
+        progress = 0.4f;
         isPush = false;
         isEasy = false;
     }
@@ -271,7 +271,7 @@ public class Controller_MainMenu : MonoBehaviour
         character.LookAt(lookTarget);
         // Keeps only the yaw so slopes on the path never tilt the character.
         float y = character.eulerAngles.y;
-        character.eulerAngles = new Vector3((float)0, y, (float)0);
+        character.eulerAngles = new Vector3(0, y, 0);
         // If nothing is hit within rayLength, floorPosition keeps the previous frame's value.
         if (Physics.Raycast(coordinateOnPath, -Vector3.up, out hit, rayLength))
         {

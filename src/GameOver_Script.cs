@@ -44,7 +44,6 @@ public class GameOver_Script : MonoBehaviour
 	void OnGUI ()
 	{
 		
-		bool Bool = true;
 
 		// Scale from the 1024x768 reference; a 2048x1536 screen gives 2 on both axes.
 		scale.x = Screen.width / originalWidth;
@@ -70,7 +69,7 @@ public class GameOver_Script : MonoBehaviour
 			GUI.Label (new Rect (scale.x + 325, scale.y + 580, 500, 90), string.Empty + Horse_Run.currentCash);
 
 			// hzFlag limits this write to once per instance instead of every OnGUI call.
-			if (hzFlag == Bool) {
+			if (hzFlag) {
 				PlayerPrefs.SetString ("H", "T");
 				hzFlag = false;
 			}

@@ -22,16 +22,16 @@ public class MenuMusic : MonoBehaviour
 
 	public virtual void Start()
 	{
-		startUpSoundController = (StartUpSoundController_Script)global::UnityEngine.Object.FindObjectOfType(typeof(StartUpSoundController_Script));
+		startUpSoundController = (StartUpSoundController_Script)FindObjectOfType(typeof(StartUpSoundController_Script));
 		// GetInt returns 0 for a missing key, so the first run defaults music to on and marks the
 		// flag so later runs read the saved value.
-		if (0 == global::UnityEngine.PlayerPrefs.GetInt("is_first_music"))
+		if (0 == PlayerPrefs.GetInt("is_first_music"))
 		{
-			global::UnityEngine.PlayerPrefs.SetInt("is_first_music", 1);
-			global::UnityEngine.PlayerPrefs.SetInt("music", 1);
+			PlayerPrefs.SetInt("is_first_music", 1);
+			PlayerPrefs.SetInt("music", 1);
 			is_Music_On = true;
 		}
-		if (1 == global::UnityEngine.PlayerPrefs.GetInt("music"))
+		if (1 == PlayerPrefs.GetInt("music"))
 		{
 			is_Music_On = true;
 			// The volume message is sent on every start, so the controller follows the saved
@@ -45,12 +45,12 @@ public class MenuMusic : MonoBehaviour
 		}
 		if (is_Music_On)
 		{
-			global::UnityEngine.Debug.Log("music on");
+			Debug.Log("music on");
 			menuSound.texture = Sound_tex_on[0];
 		}
 		else
 		{
-			global::UnityEngine.Debug.Log("music off");
+			Debug.Log("music off");
 			menuSound.texture = Sound_tex_off[0];
 		}
 	}
@@ -59,13 +59,11 @@ public class MenuMusic : MonoBehaviour
 	{
 		// Taps only: each touch in its Began phase that hits the texture flips the setting once,
 		// so two fingers landing together in one frame flip it twice.
-		if (0 < global::UnityEngine.Input.touchCount)
+		if (0 < Input.touchCount)
 		{
-			int i = 0;
-			global::UnityEngine.Touch[] array = global::UnityEngine.Input.touches;
-			for (int arrayLength = array.Length; i < arrayLength; i++)
+			foreach (Touch touch in Input.touches)
 			{
-				if (TouchPhase.Began == array[i].phase && menuSound.HitTest(array[i].position))
+				if (TouchPhase.Began == touch.phase && menuSound.HitTest(touch.position))
 				{
 					if (is_Music_On)
 					{
@@ -73,12 +71,12 @@ public class MenuMusic : MonoBehaviour
 						startUpSoundController.SendMessage("soundVolumeDec");
 						if (is_Music_On)
 						{
-							global::UnityEngine.Debug.Log("sound on selector");
+							Debug.Log("sound on selector");
 							menuSound.texture = Sound_tex_on[0];
 						}
 						else
 						{
-							global::UnityEngine.Debug.Log("sound off selector");
+							Debug.Log("sound off selector");
 							menuSound.texture = Sound_tex_off[0];
 						}
 						if (is_Music_On)
@@ -86,7 +84,7 @@ public class MenuMusic : MonoBehaviour
 							// is_Music_On was just set false, so this click never plays.
 							audio.PlayOneShot(click);
 						}
-						global::UnityEngine.PlayerPrefs.SetInt("music", 0);
+						PlayerPrefs.SetInt("music", 0);
 					}
 					else
 					{
@@ -99,7 +97,7 @@ public class MenuMusic : MonoBehaviour
 						{
 							menuSound.texture = Sound_tex_off[0];
 						}
-						global::UnityEngine.PlayerPrefs.SetInt("music", 1);
+						PlayerPrefs.SetInt("music", 1);
 						// Preference is saved before the controller is told to raise volume.
 						startUpSoundController.SendMessage("soundVolumeInc");
 					}
@@ -112,12 +110,12 @@ public class MenuMusic : MonoBehaviour
 	{
 		if (is_Music_On)
 		{
-			global::UnityEngine.Debug.Log("sound on selector");
+			Debug.Log("sound on selector");
 			menuSound.texture = Sound_tex_on[0];
 		}
 		else
 		{
-			global::UnityEngine.Debug.Log("sound off selector");
+			Debug.Log("sound off selector");
 			menuSound.texture = Sound_tex_off[0];
 		}
 	}
@@ -126,33 +124,32 @@ public class MenuMusic : MonoBehaviour
 	{
 		if (is_Music_On)
 		{
-			global::UnityEngine.Debug.Log("sound on selector");
+			Debug.Log("sound on selector");
 			menuSound.texture = Sound_tex_on[0];
 		}
 		else
 		{
-			global::UnityEngine.Debug.Log("sound off selector");
+			Debug.Log("sound off selector");
 			menuSound.texture = Sound_tex_off[0];
 		}
 	}
 
 	public virtual void OnMouseUp()
 	{
-		bool flag = true;
 		// Mouse release toggles only off Android and iPhone, where Update handles touches instead.
-		if (IsMobile() == default(bool) && MenuMusic.is_Music_On == flag)
+		if (!IsMobile() && is_Music_On)
 		{
 			is_Music_On = false;
 			startUpSoundController.SendMessage("soundVolumeDec");
 			menuSound.texture = Sound_tex_off[0];
 			audio.PlayOneShot(click);
-			global::UnityEngine.PlayerPrefs.SetInt("music", 0);
+			PlayerPrefs.SetInt("music", 0);
 		}
-		else if (IsMobile() == default(bool) && MenuMusic.is_Music_On == default(bool))
+		else if (!IsMobile() && !is_Music_On)
 		{
 			is_Music_On = true;
 			menuSound.texture = Sound_tex_on[0];
-			global::UnityEngine.PlayerPrefs.SetInt("music", 1);
+			PlayerPrefs.SetInt("music", 1);
 			startUpSoundController.SendMessage("soundVolumeInc");
 		}
 	}
@@ -162,10 +159,10 @@ public class MenuMusic : MonoBehaviour
 	/// </summary>
 	public virtual bool IsMobile()
 	{
-		bool result = RuntimePlatform.Android == global::UnityEngine.Application.platform;
+		bool result = RuntimePlatform.Android == Application.platform;
 		if (!result)
 		{
-			result = RuntimePlatform.IPhonePlayer == global::UnityEngine.Application.platform;
+			result = RuntimePlatform.IPhonePlayer == Application.platform;
 		}
 		return result;
 	}

@@ -21,13 +21,13 @@ public class MenuSound : MonoBehaviour
 	public virtual void Start()
 	{
 		// A missing key reads as 0, so the first run defaults effects to on.
-		if (0 == global::UnityEngine.PlayerPrefs.GetInt("is_first_sound"))
+		if (0 == PlayerPrefs.GetInt("is_first_sound"))
 		{
-			global::UnityEngine.PlayerPrefs.SetInt("is_first_sound", 1);
-			global::UnityEngine.PlayerPrefs.SetInt("sound", 1);
+			PlayerPrefs.SetInt("is_first_sound", 1);
+			PlayerPrefs.SetInt("sound", 1);
 			is_Sound_On = true;
 		}
-		if (1 == global::UnityEngine.PlayerPrefs.GetInt("sound"))
+		if (1 == PlayerPrefs.GetInt("sound"))
 		{
 			is_Sound_On = true;
 		}
@@ -37,38 +37,36 @@ public class MenuSound : MonoBehaviour
 		}
 		if (is_Sound_On)
 		{
-			global::UnityEngine.Debug.Log("sound on");
+			Debug.Log("sound on");
 			menuSound.texture = Sound_tex_on[0];
 		}
 		else
 		{
-			global::UnityEngine.Debug.Log("sound on");
+			Debug.Log("sound on");
 			menuSound.texture = Sound_tex_off[0];
 		}
 	}
 
 	public virtual void Update()
 	{
-		if (0 < global::UnityEngine.Input.touchCount)
+		if (0 < Input.touchCount)
 		{
-			int i = 0;
-			global::UnityEngine.Touch[] array = global::UnityEngine.Input.touches;
-			for (int arrayLength = array.Length; i < arrayLength; i++)
+			foreach (Touch touch in Input.touches)
 			{
 				// Flips once per touch that begins on the texture this frame.
-				if (TouchPhase.Began == array[i].phase && menuSound.HitTest(array[i].position))
+				if (TouchPhase.Began == touch.phase && menuSound.HitTest(touch.position))
 				{
 					if (is_Sound_On)
 					{
 						is_Sound_On = false;
 						if (is_Sound_On)
 						{
-							global::UnityEngine.Debug.Log("sound on selector");
+							Debug.Log("sound on selector");
 							menuSound.texture = Sound_tex_on[0];
 						}
 						else
 						{
-							global::UnityEngine.Debug.Log("sound off selector");
+							Debug.Log("sound off selector");
 							menuSound.texture = Sound_tex_off[0];
 						}
 						if (is_Sound_On)
@@ -76,7 +74,7 @@ public class MenuSound : MonoBehaviour
 							// is_Sound_On was just cleared, so this click never plays.
 							audio.PlayOneShot(click);
 						}
-						global::UnityEngine.PlayerPrefs.SetInt("sound", 0);
+						PlayerPrefs.SetInt("sound", 0);
 					}
 					else
 					{
@@ -89,7 +87,7 @@ public class MenuSound : MonoBehaviour
 						{
 							menuSound.texture = Sound_tex_off[0];
 						}
-						global::UnityEngine.PlayerPrefs.SetInt("sound", 1);
+						PlayerPrefs.SetInt("sound", 1);
 					}
 				}
 			}
@@ -100,12 +98,12 @@ public class MenuSound : MonoBehaviour
 	{
 		if (is_Sound_On)
 		{
-			global::UnityEngine.Debug.Log("sound on selector");
+			Debug.Log("sound on selector");
 			menuSound.texture = Sound_tex_on[0];
 		}
 		else
 		{
-			global::UnityEngine.Debug.Log("sound off selector");
+			Debug.Log("sound off selector");
 			menuSound.texture = Sound_tex_off[0];
 		}
 		// Hovering plays the click only while effects are on.
@@ -119,41 +117,40 @@ public class MenuSound : MonoBehaviour
 	{
 		if (is_Sound_On)
 		{
-			global::UnityEngine.Debug.Log("sound on selector");
+			Debug.Log("sound on selector");
 			menuSound.texture = Sound_tex_on[0];
 		}
 		else
 		{
-			global::UnityEngine.Debug.Log("sound off selector");
+			Debug.Log("sound off selector");
 			menuSound.texture = Sound_tex_off[0];
 		}
 	}
 
 	public virtual void OnMouseUp()
 	{
-		bool flag = true;
 		// Mouse release toggles only off mobile platforms; touches go through Update.
-		if (IsMobile() == default(bool) && MenuSound.is_Sound_On == flag)
+		if (!IsMobile() && is_Sound_On)
 		{
 			is_Sound_On = false;
 			menuSound.texture = Sound_tex_off[0];
 			audio.PlayOneShot(click);
-			global::UnityEngine.PlayerPrefs.SetInt("sound", 0);
+			PlayerPrefs.SetInt("sound", 0);
 		}
-		else if (IsMobile() == default(bool) && MenuSound.is_Sound_On == default(bool))
+		else if (!IsMobile() && !is_Sound_On)
 		{
 			is_Sound_On = true;
 			menuSound.texture = Sound_tex_on[0];
-			global::UnityEngine.PlayerPrefs.SetInt("sound", 1);
+			PlayerPrefs.SetInt("sound", 1);
 		}
 	}
 
 	public virtual bool IsMobile()
 	{
-		bool result = RuntimePlatform.Android == global::UnityEngine.Application.platform;
+		bool result = RuntimePlatform.Android == Application.platform;
 		if (!result)
 		{
-			result = RuntimePlatform.IPhonePlayer == global::UnityEngine.Application.platform;
+			result = RuntimePlatform.IPhonePlayer == Application.platform;
 		}
 		return result;
 	}
