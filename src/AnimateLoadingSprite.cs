@@ -25,14 +25,14 @@ public class AnimateLoadingSprite : MonoBehaviour
     {
         int index = (int)Mathf.Floor(Time.time * fps);
         index %= totalCells;
-        Vector2 vector = new Vector2(1f / colCount, 1f / rowCount);
-        int num = index % colCount;
-        int num2 = index / colCount;
+        Vector2 cellSize = new Vector2(1f / colCount, 1f / rowCount);
+        int column = index % colCount;
+        int row = index / colCount;
         // With a 4x4 sheet at fps 10 and Time.time 2.35, index 23 % 16 = 7, which is column 3, row
         // 1, offset (0.75, 0.5).
-        offset = new Vector2((num + colNumber) * vector.x, 1f - vector.y - (num2 + rowNumber) * vector.y);
+        offset = new Vector2((column + colNumber) * cellSize.x, 1f - cellSize.y - (row + rowNumber) * cellSize.y);
         renderer.material.SetTextureOffset("_MainTex", offset);
-        renderer.material.SetTextureScale("_MainTex", vector);
+        renderer.material.SetTextureScale("_MainTex", cellSize);
     }
 
     public virtual void Main()
