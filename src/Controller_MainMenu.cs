@@ -155,7 +155,7 @@ public class Controller_MainMenu : MonoBehaviour
                 PushTexture_Clicker.enabled = true;
                 // isPush allows one step per press, so the button must be released before the next
                 // step. Push adds 0.0015 only while speed is in [0.01, 0.024).
-                if (!isPush && !(speed < 0.01f) && !(speed >= 0.024f))
+                if (!isPush && speed >= 0.01f && speed < 0.024f)
                 {
                     speed += 0.0015f;
                     isPush = true;
@@ -174,7 +174,7 @@ public class Controller_MainMenu : MonoBehaviour
                 EasyTexture_Clicker.enabled = true;
                 // Easy subtracts 0.0015 only while speed is in (0.011, 0.025], also one step per
                 // press.
-                if (!isEasy && !(speed <= 0.011f) && !(speed > 0.025f))
+                if (!isEasy && speed > 0.011f && speed <= 0.025f)
                 {
                     speed -= 0.0015f;
                     isEasy = true;
@@ -285,7 +285,7 @@ public class Controller_MainMenu : MonoBehaviour
         // For ordinary heights the lowered position is always below the floor, so the check places
         // the character exactly on floorPosition.
         character.position = new Vector3(floorPosition.x, floorPosition.y - 19.62792f, floorPosition.z);
-        if (!(character.position.y >= floorPosition.y))
+        if (character.position.y < floorPosition.y)
         {
             character.position = new Vector3(floorPosition.x, floorPosition.y, floorPosition.z);
         }
@@ -301,37 +301,37 @@ public class Controller_MainMenu : MonoBehaviour
         {
             // Pushing maps speed to 0.3 through 1.0; for example, 0.016 gives 0.5. Below 0.0125,
             // progress stays as it was.
-            if (!(speed < 0.022f))
+            if (speed >= 0.022f)
             {
                 progress = 1f;
             }
-            else if (!(speed < 0.0214f))
+            else if (speed >= 0.0214f)
             {
                 progress = 0.9f;
             }
-            else if (!(speed < 0.02f))
+            else if (speed >= 0.02f)
             {
                 progress = 0.8f;
             }
-            else if (!(speed < 0.0185f))
+            else if (speed >= 0.0185f)
             {
                 progress = 0.7f;
             }
-            else if (!(speed < 0.017f))
+            else if (speed >= 0.017f)
             {
                 progress = 0.6f;
             }
-            else if (!(speed < 0.0155f))
+            else if (speed >= 0.0155f)
             {
                 progress = 0.5f;
             }
-            else if (!(speed < 0.014f))
+            else if (speed >= 0.014f)
             {
                 progress = 0.4f;
             }
             else
             {
-                if (!(speed < 0.0125f))
+                if (speed >= 0.0125f)
                 {
                     progress = 0.3f;
                 }
@@ -343,41 +343,41 @@ public class Controller_MainMenu : MonoBehaviour
         }
         // Easing maps speed to 0.2 through 1.0; for example, 0.016 gives 0.5. Above 0.0245,
         // progress stays as it was.
-        if (!(speed > 0.0125f))
+        if (speed <= 0.0125f)
         {
             progress = 0.2f;
         }
-        else if (!(speed > 0.014f))
+        else if (speed <= 0.014f)
         {
             progress = 0.3f;
         }
-        else if (!(speed > 0.0154f))
+        else if (speed <= 0.0154f)
         {
             progress = 0.4f;
         }
-        else if (!(speed > 0.017f))
+        else if (speed <= 0.017f)
         {
             progress = 0.5f;
         }
-        else if (!(speed > 0.0185f))
+        else if (speed <= 0.0185f)
         {
             progress = 0.6f;
         }
-        else if (!(speed > 0.02f))
+        else if (speed <= 0.02f)
         {
             progress = 0.7f;
         }
-        else if (!(speed > 0.0215f))
+        else if (speed <= 0.0215f)
         {
             progress = 0.8f;
         }
-        else if (!(speed > 0.023f))
+        else if (speed <= 0.023f)
         {
             progress = 0.9f;
         }
         else
         {
-            if (!(speed > 0.0245f))
+            if (speed <= 0.0245f)
             {
                 progress = 1f;
             }
