@@ -88,11 +88,11 @@ public class Controller_MainMenu : MonoBehaviour
 
     public virtual void Start()
     {
-        foreach (Transform transform in character.transform)
+        foreach (Transform child in character.transform)
         {
             // Layer 2 is Unity's Ignore Raycast layer, so the downward floor ray does not hit the
             // character's direct children.
-            transform.gameObject.layer = 2;
+            child.gameObject.layer = 2;
         }
         // Speed is a path fraction per second. At 0.015, one lap of pathPosition from 0 to 1 takes
         // about 67 seconds.
