@@ -44,7 +44,6 @@ public class GameOver_Script : MonoBehaviour
 	void OnGUI ()
 	{
 		
-
 		// Scale from the 1024x768 reference; a 2048x1536 screen gives 2 on both axes.
 		scale.x = Screen.width / originalWidth;
 		scale.y = Screen.height / originalHeight;
